@@ -1,0 +1,10 @@
+namespace Zalvotia.Ics.TunnelMonitoring.Web.Components.TunnelMonitoring.DisplacementRecordDataWidget
+{
+    /// <summary>
+    /// Empty view model; the view gets its data from its own script.
+    /// </summary>
+    public class DisplacementRecordDataWidgetViewModel
+    {
+
+    }
+}
