@@ -78,16 +78,21 @@ public class AbpDynamicFormTagHelper : TagHelper
         output.TagName = null;
         var metadata = Model.Metadata;
         var single = !metadata.IsComplexType || metadata.IsEnumerableType;
+        // A form for a model that is not there yet (a create modal) shows the defaults of a new one.
+        var explorer = single || Model.Model != null ? Model.ModelExplorer : Model.ModelExplorer.GetExplorerForModel(Activator.CreateInstance(metadata.ModelType));
         var properties = single
-            ? new[] { (Model.Name, Model.ModelExplorer) }
-            : Model.ModelExplorer.Properties.Select(p => (Model.Name + "." + p.Metadata.PropertyName, p));
-        foreach (var (name, explorer) in properties)
+            ? new[] { (Model.Name, explorer) }
+            : explorer.Properties.Select(p => (Model.Name + "." + p.Metadata.PropertyName, p));
+        // The tag's own attributes go onto the control of a single property, e.g. accept on a file input.
+        var extra = single ? output.Attributes.Select(a => (a.Name, a.Value.ToString())).ToArray() : Array.Empty<(string, string)>();
+        output.Attributes.Clear();
+        foreach (var (name, property) in properties)
         {
-            output.Content.AppendHtml(await RenderGroupAsync(new ModelExpression(name, explorer)));
+            output.Content.AppendHtml(await RenderGroupAsync(new ModelExpression(name, property), extra));
         }
     }
 
-    private async Task<string> RenderGroupAsync(ModelExpression field)
+    private async Task<string> RenderGroupAsync(ModelExpression field, (string, string)[] extra)
     {
         var property = field.Metadata.ContainerType?.GetProperty(field.Metadata.PropertyName ?? "");
         T Attribute<T>() where T : Attribute =>
@@ -103,13 +108,13 @@ public class AbpDynamicFormTagHelper : TagHelper
         string control;
         if (Attribute<HiddenInputAttribute>() != null)
         {
-            return await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext, InputTypeName = "hidden" }, "input", TagMode.SelfClosing);
+            return await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext, InputTypeName = "hidden" }, "input", TagMode.SelfClosing, null, ("type", "hidden"));
         }
         if (selectItems != null)
         {
             var model = ViewContext.ViewData.Model;
             var items = (IEnumerable<SelectListItem>)model.GetType().GetProperty(selectItems.ItemsListPropertyName)?.GetValue(model);
-            control = await RunAsync(new SelectTagHelper(_generator) { For = field, ViewContext = ViewContext, Items = items ?? Array.Empty<SelectListItem>() }, "select", TagMode.StartTagAndEndTag, css.Replace("form-control", "form-select"));
+            control = await RunAsync(new SelectTagHelper(_generator) { For = field, ViewContext = ViewContext, Items = items ?? Array.Empty<SelectListItem>() }, "select", TagMode.StartTagAndEndTag, css.Replace("form-control", "form-select"), extra);
         }
         else if (textArea != null)
         {
@@ -117,12 +122,12 @@ public class AbpDynamicFormTagHelper : TagHelper
         }
         else if (field.Metadata.DataTypeName == nameof(DataType.Upload) || field.Metadata.ModelType == typeof(IFormFile))
         {
-            var multiple = field.Metadata.IsEnumerableType ? new[] { ("multiple", "multiple") } : Array.Empty<(string, string)>();
-            control = await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext, InputTypeName = "file" }, "input", TagMode.SelfClosing, css, multiple);
+            var multiple = field.Metadata.IsEnumerableType ? new[] { ("type", "file"), ("multiple", "multiple") } : new[] { ("type", "file") };
+            control = await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext, InputTypeName = "file" }, "input", TagMode.SelfClosing, css, multiple.Concat(extra).ToArray());
         }
         else
         {
-            control = await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext }, "input", TagMode.SelfClosing, css);
+            control = await RunAsync(new InputTagHelper(_generator) { For = field, ViewContext = ViewContext }, "input", TagMode.SelfClosing, css, extra);
         }
         var label = await RunAsync(new LabelTagHelper(_generator) { For = field, ViewContext = ViewContext }, "label", TagMode.StartTagAndEndTag, "form-label");
         var message = await RunAsync(new ValidationMessageTagHelper(_generator) { For = field, ViewContext = ViewContext }, "span", TagMode.StartTagAndEndTag, "text-danger");

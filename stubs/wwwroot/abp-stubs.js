@@ -14,16 +14,17 @@
         };
     };
 
-    // Loads a page's modal, validates its form in the browser and posts it (files included) by ajax;
-    // closes and calls the onResult callbacks on success.
+    // Loads a page's modal, calls the onOpen callbacks with it, validates its form in the browser and posts it
+    // (files included) by ajax; closes and calls the onResult callbacks on success.
     abp.ModalManager = function (options) {
         options = typeof options === 'string' ? { viewUrl: options } : options;
-        var callbacks = [];
+        var callbacks = [], openCallbacks = [];
         return {
             open: function (args) {
                 $.get(options.viewUrl, args || {}).then(function (html) {
                     var $modal = $('<div class="modal fade" tabindex="-1"><div class="modal-dialog modal-lg"><div class="modal-content"></div></div></div>').appendTo('body');
                     $modal.find('.modal-content').html(html);
+                    openCallbacks.forEach(function (callback) { callback($modal); });
                     var modal = new bootstrap.Modal($modal[0]);
                     var $form = $modal.find('form');
                     $.validator.unobtrusive.parse($form);
@@ -43,6 +44,7 @@
                     modal.show();
                 });
             },
+            onOpen: function (callback) { openCallbacks.push(callback); },
             onResult: function (callback) { callbacks.push(callback); }
         };
     };

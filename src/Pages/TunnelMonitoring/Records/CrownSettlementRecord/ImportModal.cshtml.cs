@@ -28,7 +28,7 @@ public class ImportModalModel : TunnelMonitoringPageModel
     [BindProperty, Required, SelectItems(nameof(ProjectList)), Display(Name = "CrownSettlementRecordProjectId")]
     public Guid ProjectId { get; set; }  // 当前下拉中选中行的id
 
-    [Required, Display(Name = "CrownSettlementRecordExcelFiles"), DataType(DataType.Upload)]
+    [BindProperty, Required, Display(Name = "CrownSettlementRecordExcelFiles"), DataType(DataType.Upload)]
     public List<IFormFile> ExcelFiles { get; set; }
     public ImportModalModel(
         ITunnelMonitoringRecordImportAppService service,
@@ -99,7 +99,7 @@ public class ImportModalModel : TunnelMonitoringPageModel
         // 创建记录数据
         var dtos = new List<CreateUpdateCrownSettlementRecordDto>();
         // 处理数据
-        for (int rowIndex = 7; rowIndex < sheet.LastRowNum; rowIndex++)
+        for (int rowIndex = 7; rowIndex <= sheet.LastRowNum; rowIndex++)
         {
             var row = sheet.GetRow(rowIndex);
             if (row != null)

@@ -31,6 +31,7 @@ public class ImportModalModel : TunnelMonitoringPageModel
     [Display(Name = "CrownSettlementRecordProjectId")]
     public Guid ProjectId { get; set; }
 
+    [BindProperty]
     [Required]
     [Display(Name = "CrownSettlementRecordExcelFiles")]
     [DataType(DataType.Upload)]
@@ -101,9 +102,8 @@ public class ImportModalModel : TunnelMonitoringPageModel
     private async Task DoSheetDataAsync(ISheet sheet)
     {
         var dtos = new List<CreateUpdateDisplacementRecordDto>();
-        // Data starts at row index 7, the eighth row. Because the test is less than LastRowNum,
-        // the last row is never read.
-        for (var rowIndex = 7; rowIndex < sheet.LastRowNum; rowIndex++)
+        // Data starts at row index 7, the eighth row, and runs through the last row.
+        for (var rowIndex = 7; rowIndex <= sheet.LastRowNum; rowIndex++)
         {
             var row = sheet.GetRow(rowIndex);
             if (row != null)

@@ -40,6 +40,7 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
         [Display(Name = "CrownSettlementRecordProjectId")]
         public Guid ProjectId { get; set; } = default!;
 
+        [BindProperty]
         [Required]
         [Display(Name = "CrownSettlementRecordExcelFiles")]
         [DataType(DataType.Upload)]
