@@ -95,12 +95,16 @@
             });
         };
         return {
+            // Starts the widgets that are not started yet.
             init: function () {
                 $widgets.each(function () {
                     var $wrapper = $(this), factory = abp.widgets[$wrapper.data('widget-name')];
-                    factory && $wrapper.data('abp-widget', factory($wrapper));
+                    if (factory && !$wrapper.data('abp-widget')) {
+                        var widget = factory($wrapper);
+                        $wrapper.data('abp-widget', widget);
+                        widget.init && widget.init(filters());
+                    }
                 });
-                each('init');
             },
             refresh: function () { each('refresh'); }
         };

@@ -1,0 +1,3 @@
+abp.widgets.CrownSettlementRecordWidget = function ($wrapper) {
+    return tunnelMonitoring.recordWidget($wrapper, 'crown-settlement-record', 5);
+};

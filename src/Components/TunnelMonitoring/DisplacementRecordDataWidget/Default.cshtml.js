@@ -1,0 +1,3 @@
+abp.widgets.DisplacementRecordDataWidget = function ($wrapper) {
+    return tunnelMonitoring.recordWidget($wrapper, 'displacement-record', 5);
+};
