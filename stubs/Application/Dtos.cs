@@ -17,10 +17,6 @@ namespace Volo.Abp.Application.Dtos
     {
         public IReadOnlyList<T> Items { get; set; } = new List<T>();
 
-        public ListResultDto()
-        {
-        }
-
         public ListResultDto(IReadOnlyList<T> items)
         {
             Items = items;
@@ -30,10 +26,6 @@ namespace Volo.Abp.Application.Dtos
     public class PagedResultDto<T> : ListResultDto<T>
     {
         public long TotalCount { get; set; }
-
-        public PagedResultDto()
-        {
-        }
 
         public PagedResultDto(long totalCount, IReadOnlyList<T> items) : base(items)
         {

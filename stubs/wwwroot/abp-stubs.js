@@ -88,12 +88,6 @@
     abp.WidgetManager = function (options) {
         var $widgets = $(options.wrapper).find('.abp-widget-wrapper').addBack('.abp-widget-wrapper');
         var filters = function () { return options.filterCallback ? options.filterCallback() : {}; };
-        var each = function (method) {
-            $widgets.each(function () {
-                var widget = $(this).data('abp-widget');
-                widget && widget[method] && widget[method](filters());
-            });
-        };
         return {
             // Starts the widgets that are not started yet.
             init: function () {
@@ -106,7 +100,12 @@
                     }
                 });
             },
-            refresh: function () { each('refresh'); }
+            refresh: function () {
+                $widgets.each(function () {
+                    var widget = $(this).data('abp-widget');
+                    widget && widget.refresh(filters());
+                });
+            }
         };
     };
 
