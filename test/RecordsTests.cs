@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text.Json;
@@ -64,7 +65,22 @@ public class RecordsTests
         Assert.Equal(2, (await client.GetItemsAsync($"/api/app/{service}")).Length);
     }
 
-    private static object[] CrownRow(DateTime date, int k, float sum) =>
+    [Theory]
+    [InlineData("CrownSettlementRecord")]
+    [InlineData("DisplacementRecord")]
+    [InlineData("SubsidenceRecord")]
+    public async Task Import_of_an_unreadable_workbook_is_reported_as_failed(string kind)
+    {
+        using var factory = new TunnelMonitoringWebFactory();
+        var client = factory.CreateClient();
+        var project = await CreateProjectAsync(client, "North");
+
+        var failure = await Assert.ThrowsAsync<HttpRequestException>(() => ImportAsync(client, kind, project, new byte[] { 1, 2, 3 }));
+
+        Assert.Equal(HttpStatusCode.BadRequest, failure.StatusCode);
+    }
+
+    private static object[] CrownRow(object date, int k, float sum) =>
         Workbooks.Row(date, k, 1, 2, 3, 4, 5, 0.1, 0.2, 0.3, 0.4, 0.5, sum, sum + 1, sum + 2, sum + 3, sum + 4, 12.5, "ok");
 
     [Fact]
@@ -74,7 +90,7 @@ public class RecordsTests
         var client = factory.CreateClient();
         var project = await CreateProjectAsync(client, "North");
         var workbook = Workbooks.Build(
-            ("K10", 7, new[] { CrownRow(Day, 10, 1), CrownRow(Day.AddDays(1), 10, 2), CrownRow(Day.AddDays(2), 10, 3) }),
+            ("K10", 7, new[] { CrownRow(Day, 10, 1), CrownRow(Day.AddDays(1), 10, 2), CrownRow("2024-03-03 08:00", 10, 3) }),
             ("Z3", 7, new[] { CrownRow(Day, 3, 7), Workbooks.Row(Day, 0), CrownRow(Day, 3, 9) }),
             ("Notes", 7, new[] { CrownRow(Day, 1, 1) }),
             ("k5", 7, new[] { CrownRow(Day, 5, 1) }));
@@ -84,6 +100,7 @@ public class RecordsTests
         var records = await client.GetItemsAsync($"/api/app/crown-settlement-record?projectId={project}&maxResultCount=100");
         Assert.Equal(new[] { ("K10", 3f), ("K10", 2f), ("K10", 1f), ("Z3", 7f) },
             records.Select(r => (r.GetProperty("pointName").GetString(), r.GetProperty("sumValue1").GetSingle())).OrderBy(r => r.Item1).ThenByDescending(r => r.Item2));
+        Assert.Equal("2024-03-03T08:00:00", records.Single(r => r.GetProperty("sumValue1").GetSingle() == 3).GetProperty("recordTime").GetString());
         var first = records.Single(r => r.GetProperty("sumValue1").GetSingle() == 1);
         Assert.Equal((10f, 5f, 0.5f, 5f, 12.5f, "ok"), (first.GetProperty("k").GetSingle(), first.GetProperty("value5").GetSingle(),
             first.GetProperty("dayValue5").GetSingle(), first.GetProperty("sumValue5").GetSingle(), first.GetProperty("distance").GetSingle(), first.GetProperty("remark").GetString()));
@@ -104,13 +121,13 @@ public class RecordsTests
         using var factory = new TunnelMonitoringWebFactory();
         var client = factory.CreateClient();
         var project = await CreateProjectAsync(client, "North");
-        byte[] Book(DateTime date) => Workbooks.Build(("Y7", 7, new[] { Workbooks.Row(date, 7, 1, 2, 3, 4, 0.1, 0.2, 0.3, 0.4, 5, 6, 7, 8, 30, "fine") }));
+        byte[] Book(object date) => Workbooks.Build(("Y7", 7, new[] { Workbooks.Row(date, 7, 1, 2, 3, 4, 0.1, 0.2, 0.3, 0.4, 5, 6, 7, 8, 30, "fine") }));
 
-        await ImportAsync(client, "DisplacementRecord", project, new byte[] { 1, 2, 3 }, Book(Day));
-        await ImportAsync(client, "DisplacementRecord", project, Book(Day.AddDays(1)));
+        await Assert.ThrowsAsync<HttpRequestException>(() => ImportAsync(client, "DisplacementRecord", project, new byte[] { 1, 2, 3 }, Book(Day)));
+        await ImportAsync(client, "DisplacementRecord", project, Book("2024-03-02 08:00"));
 
         var records = await client.GetItemsAsync($"/api/app/displacement-record?projectId={project}");
-        Assert.Equal(2, records.Length);
+        Assert.Equal(new[] { "2024-03-02T08:00:00", "2024-03-01T08:00:00" }, records.Select(r => r.GetProperty("recordTime").GetString()));
         Assert.Equal((8f, 0f, 30f, "fine"), (records[0].GetProperty("sumValue4").GetSingle(), records[0].GetProperty("sumValue5").GetSingle(),
             records[0].GetProperty("distance").GetSingle(), records[0].GetProperty("remark").GetString()));
         var points = await client.GetItemsAsync($"/api/app/tunnel-monitoring-record?projectId={project}&maxResultCount=100");
@@ -125,18 +142,20 @@ public class RecordsTests
         using var factory = new TunnelMonitoringWebFactory();
         var client = factory.CreateClient();
         var project = await CreateProjectAsync(client, "North");
-        // The labels sit in row 2 and the data from row 5 through the last row; blank labels are dropped.
+        // The labels sit in row 2 and the data from row 5 through the last row; blank labels are dropped. A date
+        // may be text, a sum a formula, and a sheet without a label row adds nothing.
         var workbook = Workbooks.Build(("Section A", 2, new[]
         {
             new object[] { "Date", "DB-1", null, null, "DB-2" }, Array.Empty<object>(), Array.Empty<object>(),
-            Workbooks.Row(Day, 1, 0.1, 1.5, 2, 0.2, 2.5), Workbooks.Row(Day.AddDays(1), 3, 0.3, 1.8, 4, 0.4, 2.9)
-        }));
+            Workbooks.Row(Day, 1, 0.1, 1.5, 2, 0.2, 2.5), Workbooks.Row("2024-03-02 08:00", 3, 0.3, "=D6+C7", 4, 0.4, 2.9)
+        }), ("Notes", 0, Array.Empty<object[]>()));
 
         await ImportAsync(client, "SubsidenceRecord", project, workbook);
 
         var records = await client.GetItemsAsync($"/api/app/subsidence-record?projectId={project}");
-        Assert.Equal(new[] { ("Section A", 1.8f, 2.9f), ("Section A", 1.5f, 2.5f) },
-            records.Select(r => (r.GetProperty("pointName").GetString(), r.GetProperty("sumValue1").GetSingle(), r.GetProperty("sumValue2").GetSingle())));
+        Assert.Equal(new[] { ("Section A", "2024-03-02T08:00:00", 1.8f, 2.9f), ("Section A", "2024-03-01T08:00:00", 1.5f, 2.5f) },
+            records.Select(r => (r.GetProperty("pointName").GetString(), r.GetProperty("recordTime").GetString(),
+                r.GetProperty("sumValue1").GetSingle(), r.GetProperty("sumValue2").GetSingle())));
         var points = await client.GetItemsAsync($"/api/app/tunnel-monitoring-record?projectId={project}&maxResultCount=100");
         Assert.Equal(new[] { ("DB-1", 1.8f), ("DB-1", 1.5f), ("DB-2", 2.9f), ("DB-2", 2.5f) },
             points.Select(r => (r.GetProperty("pointName").GetString(), r.GetProperty("sumValue").GetSingle())).OrderBy(p => p.Item1));

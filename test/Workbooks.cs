@@ -6,8 +6,8 @@ using NPOI.XSSF.UserModel;
 namespace Zalvotia.Ics.TunnelMonitoring.Web.Tests;
 
 /// <summary>
-/// Builds workbooks in the layout the import modals read: one row of cells per object[] (null leaves a cell out),
-/// written from the given first row on.
+/// Builds workbooks in the layout the import modals read: one row of cells per object[] (null leaves a cell out,
+/// a text starting with = is a formula, saved with its value as Excel saves it), written from the given first row on.
 /// </summary>
 public static class Workbooks
 {
@@ -26,6 +26,7 @@ public static class Workbooks
                     switch (rows[r][c])
                     {
                         case DateTime date: cell.SetCellValue(date); break;
+                        case string text when text.StartsWith('='): cell.SetCellFormula(text.Substring(1)); break;
                         case string text: cell.SetCellValue(text); break;
                         case null: row.RemoveCell(cell); break;
                         default: cell.SetCellValue(Convert.ToDouble(rows[r][c])); break;
@@ -33,15 +34,16 @@ public static class Workbooks
                 }
             }
         }
+        XSSFFormulaEvaluator.EvaluateAllFormulaCells(workbook);
         using var stream = new MemoryStream();
         workbook.Write(stream);
         return stream.ToArray();
     }
 
     /// <summary>
-    /// A data row: the date, then the given numbers in the columns that follow.
+    /// A data row: the date (or its text), then the given numbers in the columns that follow.
     /// </summary>
-    public static object[] Row(DateTime date, params object[] cells)
+    public static object[] Row(object date, params object[] cells)
     {
         var row = new object[cells.Length + 1];
         row[0] = date;

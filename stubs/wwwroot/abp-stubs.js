@@ -15,7 +15,7 @@
     };
 
     // Loads a page's modal, calls the onOpen callbacks with it, validates its form in the browser and posts it
-    // (files included) by ajax; closes and calls the onResult callbacks on success.
+    // (files included) by ajax; closes and calls the onResult callbacks on success, else shows the error it answers.
     abp.ModalManager = function (options) {
         options = typeof options === 'string' ? { viewUrl: options } : options;
         var callbacks = [], openCallbacks = [];
@@ -38,7 +38,7 @@
                                 modal.hide();
                                 callbacks.forEach(function (callback) { callback(result); });
                             })
-                            .fail(function () { abp.message.error(abp.ajax.defaultError.message); });
+                            .fail(function (xhr) { abp.ajax.showError(xhr.responseJSON && xhr.responseJSON.error || abp.ajax.defaultError); });
                     });
                     $modal.on('hidden.bs.modal', function () { $modal.remove(); });
                     modal.show();

@@ -47,7 +47,8 @@ public class ImportModalModel : TunnelMonitoringPageModel
     public virtual async Task<IActionResult> OnPostAsync()
     {
         // Each file is handled on its own. An exception is logged, and the loop moves on to the
-        // next file.
+        // next file; the files that failed are then reported instead of success.
+        var failedFiles = new List<string>();
         foreach (var file in ExcelFiles)
         {
             try
@@ -83,7 +84,12 @@ public class ImportModalModel : TunnelMonitoringPageModel
             catch (Exception e)
             {
                 Logger.LogError(e.ToString());
+                failedFiles.Add(file.FileName);
             }
+        }
+        if (failedFiles.Count > 0)
+        {
+            return BadRequest(new { error = new { message = "导入失败: " + string.Join(", ", failedFiles) } });
         }
         Alerts.Success("导入成功");
         return NoContent();
@@ -189,7 +195,8 @@ public class ImportModalModel : TunnelMonitoringPageModel
     }
 
     /// <summary>
-    /// Only a missing cell gives null, which RecordTime then replaces with DateTime.Now.
+    /// A missing cell, or text that is no date, gives null, which RecordTime then replaces with
+    /// DateTime.Now.
     /// </summary>
     private DateTime? GetCellDate(IRow row, int cellnum)
     {
@@ -197,6 +204,10 @@ public class ImportModalModel : TunnelMonitoringPageModel
         if (cell == null)
         {
             return null;
+        }
+        if (cell.CellType == CellType.String)
+        {
+            return DateTime.TryParse(cell.StringCellValue, out var date) ? date : null;
         }
         return cell.DateCellValue;
     }

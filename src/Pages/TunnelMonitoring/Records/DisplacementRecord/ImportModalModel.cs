@@ -57,6 +57,7 @@ public class ImportModalModel : TunnelMonitoringPageModel
     {
         // Each file is handled in its own try block, so one unreadable workbook is logged and
         // skipped while the others still import.
+        var failedFiles = new List<string>();
         foreach (var file in ExcelFiles)
         {
             try
@@ -87,10 +88,15 @@ public class ImportModalModel : TunnelMonitoringPageModel
             catch (Exception e)
             {
                 Logger.LogError(e.ToString());
+                failedFiles.Add(file.FileName);
             }
         }
 
-        // The success alert is shown even when a file failed and was only logged.
+        // The files that failed are reported instead of success.
+        if (failedFiles.Count > 0)
+        {
+            return BadRequest(new { error = new { message = "导入失败: " + string.Join(", ", failedFiles) } });
+        }
         Alerts.Success("导入成功");
         return NoContent();
     }
@@ -179,6 +185,7 @@ public class ImportModalModel : TunnelMonitoringPageModel
     {
         var cell = row.GetCell(cellnum);
         if (cell == null) return null;
+        if (cell.CellType == CellType.String) return DateTime.TryParse(cell.StringCellValue, out var date) ? date : null;
         return cell.DateCellValue;
     }
 

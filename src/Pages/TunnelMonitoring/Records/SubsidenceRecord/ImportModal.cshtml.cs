@@ -63,8 +63,9 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
         /// <returns></returns>
         public virtual async Task<IActionResult> OnPostAsync()
         {
-            // A failing file is logged and skipped so the others still import; the success alert
-            // is shown even if every file failed.
+            // A failing file is logged and skipped so the others still import; the files that
+            // failed are then reported instead of success.
+            var failedFiles = new List<string>();
             foreach (var file in ExcelFiles)
             {
                 try
@@ -87,10 +88,15 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
                 catch (Exception err)
                 {
                     Logger.LogError(err.ToString());
+                    failedFiles.Add(file.FileName);
                 }
 
             }
 
+            if (failedFiles.Count > 0)
+            {
+                return BadRequest(new { error = new { message = "导入失败: " + string.Join(", ", failedFiles) } });
+            }
             Alerts.Success("导入成功");
             return NoContent();
         }
@@ -102,15 +108,14 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
         /// <returns></returns>
         private async Task DoSheetDataAsync(ISheet sheet)
         {
-            // Row index 2 (the third row) holds the group labels; if that row is missing, row is
-            // null and the file is abandoned.
+            // Row index 2 (the third row) holds the group labels; a sheet without it has no labels.
             var row = sheet.GetRow(2);
 
             // 查找表头行
             List<string> lableList = new List<string>();
             // Column 0 is skipped because it holds the date; blank labels are dropped, so a gap
             // shifts later labels against their columns.
-            for (int iCell = 1; iCell < row.LastCellNum; iCell++)
+            for (int iCell = 1; iCell < (row?.LastCellNum ?? 0); iCell++)
             {
                 var lable = GetCellString(row, iCell);
                 Logger.LogInformation("iCell={0},lable={1}", iCell, lable);
@@ -309,11 +314,10 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
             if (cell == null)
                 return null;
 
-            // Both branches read DateCellValue; a non-date text cell makes it throw, which
-            // abandons the file.
-            if (cell.CellType == CellType.Numeric)
+            // A text cell is read as the date it holds; text that is no date gives null.
+            if (cell.CellType == CellType.String)
             {
-                return cell.DateCellValue;
+                return DateTime.TryParse(cell.StringCellValue, out var date) ? date : null;
             }
             else
             {
@@ -335,9 +339,9 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
             if (cell == null)
                 return 0;
 
-            // Text, formula and blank cells all give 0, so they cannot be told apart from a real
-            // zero reading.
-            if (cell.CellType == CellType.Numeric)
+            // A formula gives the number it computed; text and blank cells give 0, so they cannot
+            // be told apart from a real zero reading.
+            if (cell.CellType == CellType.Numeric || cell.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.Numeric)
             {
                 return (float)cell.NumericCellValue;
             }
