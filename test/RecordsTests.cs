@@ -67,7 +67,6 @@ public class RecordsTests
 
     [Theory]
     [InlineData("CrownSettlementRecord")]
-    [InlineData("DisplacementRecord")]
     [InlineData("SubsidenceRecord")]
     public async Task Import_of_an_unreadable_workbook_is_reported_as_failed(string kind)
     {
@@ -123,7 +122,8 @@ public class RecordsTests
         var project = await CreateProjectAsync(client, "North");
         byte[] Book(object date) => Workbooks.Build(("Y7", 7, new[] { Workbooks.Row(date, 7, 1, 2, 3, 4, 0.1, 0.2, 0.3, 0.4, 5, 6, 7, 8, 30, "fine") }));
 
-        await Assert.ThrowsAsync<HttpRequestException>(() => ImportAsync(client, "DisplacementRecord", project, new byte[] { 1, 2, 3 }, Book(Day)));
+        var failure = await Assert.ThrowsAsync<HttpRequestException>(() => ImportAsync(client, "DisplacementRecord", project, new byte[] { 1, 2, 3 }, Book(Day)));
+        Assert.Equal(HttpStatusCode.BadRequest, failure.StatusCode);
         await ImportAsync(client, "DisplacementRecord", project, Book("2024-03-02 08:00"));
 
         var records = await client.GetItemsAsync($"/api/app/displacement-record?projectId={project}");
