@@ -115,7 +115,7 @@ public class RecordsTests
     }
 
     [Fact]
-    public async Task Displacement_import_skips_a_broken_file_and_keeps_each_points_id_across_imports()
+    public async Task Displacement_import_reports_a_broken_file_and_keeps_each_points_id_across_imports()
     {
         using var factory = new TunnelMonitoringWebFactory();
         var client = factory.CreateClient();
