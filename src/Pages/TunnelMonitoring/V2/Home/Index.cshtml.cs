@@ -24,10 +24,10 @@ public class IndexModel: TunnelMonitoringPageModel
 
     public virtual async Task OnGetAsync()
     {
-        var d = await ProjectService.GetAllListAsync();
+        var result = await ProjectService.GetAllListAsync();
 
         // Each option shows the project name and carries its id as the value, in the order the
         // service returns them.
-        ProjectList = d.Items.Select(item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
+        ProjectList = result.Items.Select(item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
     }
 }
