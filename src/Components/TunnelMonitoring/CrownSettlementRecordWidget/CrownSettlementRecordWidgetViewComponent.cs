@@ -18,14 +18,14 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Components.TunnelMonitoring.CrownSet
         },
         ScriptFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/CrownSettlementRecordWidget/Default.cshtml.js"
+            "/Components/TunnelMonitoring/CrownSettlementRecordWidget/Default.cshtml.js"
         },
         StyleTypes = new[] {
             typeof(zTreeStyleContributor)
         },
         StyleFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/CrownSettlementRecordWidget/Default.cshtml.css"
+            "/Components/TunnelMonitoring/CrownSettlementRecordWidget/Default.cshtml.css"
         })]
     public class CrownSettlementRecordWidgetViewComponent : AbpViewComponent
     {

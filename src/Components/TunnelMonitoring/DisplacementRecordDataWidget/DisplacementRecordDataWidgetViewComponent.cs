@@ -18,14 +18,14 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Components.TunnelMonitoring.Displace
         },
         ScriptFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/DisplacementRecordDataWidget/Default.cshtml.js"
+            "/Components/TunnelMonitoring/DisplacementRecordDataWidget/Default.cshtml.js"
         },
         StyleTypes = new[] {
             typeof(zTreeStyleContributor)
         },
         StyleFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/DisplacementRecordDataWidget/Default.cshtml.css"
+            "/Components/TunnelMonitoring/DisplacementRecordDataWidget/Default.cshtml.css"
         })]
     public class DisplacementRecordDataWidgetViewComponent : AbpViewComponent
     {

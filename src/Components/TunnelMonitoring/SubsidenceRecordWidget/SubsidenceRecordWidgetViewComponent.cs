@@ -18,14 +18,14 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Components.TunnelMonitoring.Subsiden
         },
         ScriptFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/SubsidenceRecordWidget/Default.cshtml.js"
+            "/Components/TunnelMonitoring/SubsidenceRecordWidget/Default.cshtml.js"
         },
         StyleTypes = new[] {
             typeof(zTreeStyleContributor)
         },
         StyleFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/SubsidenceRecordWidget/Default.cshtml.css"
+            "/Components/TunnelMonitoring/SubsidenceRecordWidget/Default.cshtml.css"
         })]
     public class SubsidenceRecordWidgetViewComponent : AbpViewComponent
     {

@@ -13,11 +13,11 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Components.TunnelMonitoring.TunnelMo
     [Widget(
         ScriptFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/TunnelMonitoringRecordGroupWidget/Default.cshtml.js"
+            "/Components/TunnelMonitoring/TunnelMonitoringRecordGroupWidget/Default.cshtml.js"
         },
         StyleFiles = new string[]
         {
-            $"/Components/TunnelMonitoring/TunnelMonitoringRecordGroupWidget/Default.cshtml.css"
+            "/Components/TunnelMonitoring/TunnelMonitoringRecordGroupWidget/Default.cshtml.css"
         },
         AutoInitialize = true)]
     public class TunnelMonitoringRecordGroupWidgetViewComponent : AbpViewComponent

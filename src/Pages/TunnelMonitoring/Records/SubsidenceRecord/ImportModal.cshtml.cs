@@ -38,7 +38,7 @@ namespace Zalvotia.Ics.TunnelMonitoring.Web.Pages.TunnelMonitoring.Records.Subsi
         [Required]
         [SelectItems(nameof(ProjectList))]
         [Display(Name = "CrownSettlementRecordProjectId")]
-        public Guid ProjectId { get; set; } = default!;
+        public Guid ProjectId { get; set; }
 
         [BindProperty]
         [Required]
